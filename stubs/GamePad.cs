@@ -1,7 +1,5 @@
-// Stand-in for the XNA Framework's gamepad input: the gamepad is a device, and the XNA Framework
-// has no build for net48 here. Player one's pad is read on each GetState call from the text file
-// that the environment variable GAMEPAD_FILE names: left stick X, left stick Y, right stick X,
-// right stick Y, in invariant culture. No file, or not four numbers in it: not connected.
+// Stand-in for the XNA Framework's gamepad input, a device: GetState reads player one's sticks
+// from the file that GAMEPAD_FILE names, four numbers, else the pad is not connected.
 using System;
 using System.Globalization;
 using System.IO;
