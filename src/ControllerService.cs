@@ -47,6 +47,11 @@ namespace EngineRoom.Controller.Gamepad
         {
             bool bSuccess = base.OnServiceLoad();
 
+            foreach(GamePadController controller in Controllers)
+            {
+                controller.Enabled = m_settings.EnableControllers;
+            }
+
             return bSuccess;
         }
 
@@ -55,6 +60,11 @@ namespace EngineRoom.Controller.Gamepad
         /// </summary>
         public override bool OnServiceUnload()
         {
+            foreach(GamePadController controller in Controllers)
+            {
+                controller.Enabled = false;
+            }
+
             return base.OnServiceUnload();
         }
 

@@ -4,8 +4,8 @@ using System.ComponentModel;
 namespace EngineRoom.Settings
 {
     /// <summary>
-    /// A sheet of named settings. The values live in one store shared by every sheet, keyed by
-    /// the full key, so a change made through one sheet reaches every sheet that holds the key.
+    /// A sheet of named settings. Every sheet shares one store, keyed by the full key, so a
+    /// change made through one sheet reaches every sheet that holds the key.
     /// </summary>
     public class SettingSheet : INotifyPropertyChanged
     {

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Microsoft.Xna.Framework
 {
-    public enum PlayerIndex { One, Two, Three, Four }
+    public enum PlayerIndex { One }
 
     public struct Vector2
     {
@@ -35,7 +35,7 @@ namespace Microsoft.Xna.Framework.Input
         {
             GamePadState state = new GamePadState();
             string path = Environment.GetEnvironmentVariable("GAMEPAD_FILE");
-            if (playerIndex != PlayerIndex.One || String.IsNullOrEmpty(path))
+            if (String.IsNullOrEmpty(path))
                 return state;
 
             string[] values;

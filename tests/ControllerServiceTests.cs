@@ -48,13 +48,22 @@ namespace EngineRoom.Tests
             ROVDevice device = new ROVDevice();
             service.AttachController(device);
 
+            float[] speeds = { 0.5f, -1f, 0f, 0.25f };
             File.WriteAllText(m_padFile, "0.5 -1 0 0.25");
             RunDispatcher();
-            Assert.Equal(new float[] { 0.5f, -1f, 0f, 0.25f }, Speeds(device));
+            Assert.Equal(speeds, Speeds(device));
 
             File.Delete(m_padFile);
             RunDispatcher();
-            Assert.Equal(new float[] { 0.5f, -1f, 0f, 0.25f }, Speeds(device));
+            Assert.Equal(speeds, Speeds(device));
+
+            service.OnServiceUnload();
+            File.WriteAllText(m_padFile, "0 0 0 0");
+            RunDispatcher();
+            Assert.Equal(speeds, Speeds(device));
+            service.OnServiceLoad();
+            RunDispatcher();
+            Assert.Equal(new float[4], Speeds(device));
         }
 
         [Fact]
