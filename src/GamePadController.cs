@@ -68,15 +68,10 @@ namespace EngineRoom.Controller.Gamepad
             {
                 // Each stick axis runs from -1 to 1 and is passed straight through, unscaled, as a
                 // motor speed.
-                float fAxisX = state.ThumbSticks.Left.X;
-                float fAxisY = state.ThumbSticks.Left.Y;
-                float fAxisZ = state.ThumbSticks.Right.X;
-                float fAxisR = state.ThumbSticks.Right.Y;
-
-                m_device.MotorSpeedA = fAxisX;
-                m_device.MotorSpeedB = fAxisY;
-                m_device.MotorSpeedC = fAxisZ;
-                m_device.MotorSpeedD = fAxisR;
+                m_device.MotorSpeedA = state.ThumbSticks.Left.X;
+                m_device.MotorSpeedB = state.ThumbSticks.Left.Y;
+                m_device.MotorSpeedC = state.ThumbSticks.Right.X;
+                m_device.MotorSpeedD = state.ThumbSticks.Right.Y;
             }
         }
 
