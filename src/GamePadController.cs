@@ -25,7 +25,7 @@ namespace EngineRoom.Controller.Gamepad
             m_timer.IsEnabled = false;
             // The interval is 50 milliseconds, so the sticks are sampled about 20 times a second.
             m_timer.Interval = new TimeSpan(0, 0, 0, 0, 50); 
-            m_timer.Tick += new EventHandler(timer_Elapsed);
+            m_timer.Tick += new EventHandler(timer_Tick);
             // Polling starts at once here; callers who must respect the settings sheet set Enabled
             // right after constructing.
             m_timer.Start();    // Start the timer
@@ -56,7 +56,7 @@ namespace EngineRoom.Controller.Gamepad
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void timer_Elapsed(object sender, EventArgs e)
+        private void timer_Tick(object sender, EventArgs e)
         {
             // Only the first player's controller is read, so every attached vehicle follows the
             // same pad.
